@@ -5,7 +5,6 @@ using Bunifu.UI.WinForms;
 using Newtonsoft.Json;
 using System.IO;
 using Newtonsoft.Json.Serialization;
-using Kavenegar;
 namespace Gem_box
 {
     public partial class train : UserControl
