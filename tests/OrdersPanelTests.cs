@@ -145,13 +145,14 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         Click("bunifuButton1");
     }
 
-    // Lists every order of the client, whatever its day, and selects one.
+    // Selects one listed order, as a click on it does.
     void Open(string id)
     {
         List.SelectedItems.Clear();
         List.Items.Cast<ListViewItem>().First(i => i.Text == id).Selected = true;
     }
 
+    // Lists every order of the client, whatever its day.
     void ListAll()
     {
         Click("bunifuImageButton1");
