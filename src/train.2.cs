@@ -82,7 +82,16 @@ namespace Gem_box
                     listView1.Clear();
                     WebRequest req = WebRequest.Create(add);
                     req.Credentials = CredentialCache.DefaultCredentials;
-                    WebResponse resp = req.GetResponse();
+                    WebResponse resp;
+                    try
+                    {
+                        resp = req.GetResponse();
+                    }
+                    catch (WebException)
+                    {
+                        MessageBox.Show("دریافت با مشکل مواجه شده است لطفا بعدا مجددا امتحان کنید");
+                        return;
+                    }
 
                     Console.WriteLine(((HttpWebResponse)resp).StatusDescription);
 

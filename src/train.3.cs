@@ -40,7 +40,16 @@ namespace Gem_box
             ListViewItem selectedItem = this.listView1.SelectedItems[0];
             System.Net.WebRequest request = System.Net.WebRequest.Create("http://orders.example/manager/order/Get/status_order_win.php?id=" + selectedItem.Text);
             request.Credentials = System.Net.CredentialCache.DefaultCredentials;
-            System.Net.WebResponse response = request.GetResponse();
+            System.Net.WebResponse response;
+            try
+            {
+                response = request.GetResponse();
+            }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show("دریافت با مشکل مواجه شده است لطفا بعدا مجددا امتحان کنید");
+                return;
+            }
             Console.WriteLine(((System.Net.HttpWebResponse)response).StatusDescription);
             using (System.IO.Stream responseStream = response.GetResponseStream())
             {

@@ -40,7 +40,16 @@ namespace Gem_box
             WebRequest request = WebRequest.Create("http://orders.example/Manger/order/Get/status_order_win.php?id="+itemtemp);
             request.Credentials = CredentialCache.DefaultCredentials;
 
-            WebResponse response = request.GetResponse();
+            WebResponse response;
+            try
+            {
+                response = request.GetResponse();
+            }
+            catch (WebException)
+            {
+                MessageBox.Show("دریافت با مشکل مواجه شده است لطفا بعدا مجددا امتحان کنید");
+                return;
+            }
             Console.WriteLine(((HttpWebResponse)response).StatusDescription);
 
             using (Stream dataStream = response.GetResponseStream())

@@ -15,7 +15,16 @@ namespace Gem_box
             request.Credentials = CredentialCache.DefaultCredentials;
             // GetResponse throws WebException on an error status, so a failed request never
             // reaches the parsing below.
-            WebResponse response = request.GetResponse();
+            WebResponse response;
+            try
+            {
+                response = request.GetResponse();
+            }
+            catch (WebException)
+            {
+                MessageBox.Show("دریافت با مشکل مواجه شده است لطفا بعدا مجددا امتحان کنید");
+                return;
+            }
             Console.WriteLine(((HttpWebResponse)response).StatusDescription);
             using (Stream dataStream = response.GetResponseStream())
             {
@@ -201,7 +210,16 @@ namespace Gem_box
             // If required by the server, set the credentials.
             request.Credentials = CredentialCache.DefaultCredentials;
             // Get the response.
-            WebResponse response = request.GetResponse();
+            WebResponse response;
+            try
+            {
+                response = request.GetResponse();
+            }
+            catch (WebException)
+            {
+                MessageBox.Show("دریافت با مشکل مواجه شده است لطفا بعدا مجددا امتحان کنید");
+                return;
+            }
             Console.WriteLine(((HttpWebResponse)response).StatusDescription);
 
             using (Stream dataStream = response.GetResponseStream())

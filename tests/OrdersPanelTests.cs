@@ -40,6 +40,18 @@ public class ShopStandIn : IDisposable
     public void Dispose() => process.Kill();
 }
 
+/// <summary>Sends one host's requests to a closed port, as when that server is down, and the rest on.</summary>
+public class HostDown : IWebProxy
+{
+    readonly string host;
+    readonly IWebProxy rest;
+
+    public HostDown(string host, IWebProxy rest) { this.host = host; this.rest = rest; }
+    public Uri GetProxy(Uri uri) => uri.Host == host ? new Uri("http://127.0.0.1:1") : rest.GetProxy(uri);
+    public bool IsBypassed(Uri uri) => false;
+    public ICredentials Credentials { get; set; }
+}
+
 public class OrdersPanelTests : IClassFixture<ShopStandIn>
 {
     const string NoConnection = "ارتباط برقرار نشد اینترنت خود را چک کنید";
@@ -111,6 +123,15 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         try { action(); }
         finally { timer.Dispose(); }
         return shown;
+    }
+
+    // Runs the action while one host of the shop is down and returns the message it shows.
+    static string WhileDown(string host, Action action)
+    {
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new HostDown(host, proxy);
+        try { return Answered(action); }
+        finally { WebRequest.DefaultWebProxy = proxy; }
     }
 
     static void WaitFor(Func<bool> done)
@@ -209,6 +230,7 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         Assert.Equal("103:coreloff.png", Listed());
         Search("", false, false);
         Assert.Equal("", Listed());
+        Assert.Equal(LoadFailed, WhileDown("shop.example", () => Search("", true, true)));
     });
 
     [Fact]
@@ -260,6 +282,7 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         ListAll();
         List.Items.Add("999");
         Assert.Equal(LoadFailed, Answered(() => Open("999")));
+        Assert.Equal(LoadFailed, WhileDown("orders.example", () => Open("101")));
         Open("102");
         List.SelectedItems.Clear();
         Assert.Equal("", Get<Label>("bunifuLabel2").Text + Box(3).Text + Box(4).Text + Box(5).Text);
@@ -274,10 +297,16 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         ListAll();
         Open("201");
         Box(8).Text = "تاریخ اشتباه & ناقص";
+        Assert.Equal(LoadFailed, WhileDown("www.orders.example", () => Click("bunifuButton2")));
         Click("bunifuButton2");
         Assert.Equal("ثبت خرابی انجام شد طرح روی همین فایل جایگذین خواهد شد", Form2Text());
         Assert.Equal("تاریخ اشتباه & ناقص", Box(4).Text);
         Assert.False(Box(8).Enabled);
+        // Stored, though the order then fails to reload.
+        Open("204");
+        Box(8).Text = "نام ناقص";
+        Assert.Equal(LoadFailed, WhileDown("orders.example", () => Click("bunifuButton2")));
+        Assert.Equal("ثبت خرابی انجام شد طرح روی همین فایل جایگذین خواهد شد", Form2Text());
     });
 
     [Fact]
