@@ -158,6 +158,8 @@ namespace Gem_box
                         var uri = new Uri(dl, UriKind.Absolute);
                         // here we register to progress changed
                         client.DownloadProgressChanged += Progresss;
+                        // a failed download is reported here, not by the catch below
+                        client.DownloadFileCompleted += Downloaded;
                         // and we kick of the async download
                         client.DownloadFileAsync(uri, saveFileDialog1.FileName);
                     }
@@ -183,6 +185,8 @@ namespace Gem_box
                         var uri = new Uri(dl, UriKind.Absolute);
                         // here we register to progress changed
                         client.DownloadProgressChanged += Progresss;
+                        // a failed download is reported here, not by the catch below
+                        client.DownloadFileCompleted += Downloaded;
                         // and we kick of the async download
                         client.DownloadFileAsync(uri, saveFileDialog1.FileName);
                     }
@@ -200,6 +204,14 @@ namespace Gem_box
         {
             // ProgressPercentage runs 0 to 100. For example, 512 KB of a 2 MB file gives 25.
             bunifuProgressBar1.Value = e.ProgressPercentage;
+        }
+        private void Downloaded(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                Form2 form = new Form2("فایل دانلودی وجود ندارد یا اشکالی در دانلود وجود دارد");
+                form.Show();
+            }
         }
 
         private void bunifuButton2_Click(object sender, EventArgs e)

@@ -354,6 +354,12 @@ public class OrdersPanelTests : IClassFixture<ShopStandIn>
         Assert.Equal("JPG", Answered(() => Click("bunifuButton3"), saved));
         Assert.Equal("فایل دانلودی وجود ندارد یا اشکالی در دانلود وجود دارد", Form2Text());
         Assert.False(File.Exists(saved));
+        // The shop doesn't have order 110's file.
+        Open("110");
+        Answered(() => Click("bunifuButton3"), saved);
+        WaitFor(() => Application.OpenForms.OfType<Form2>().Any());
+        Assert.Equal("فایل دانلودی وجود ندارد یا اشکالی در دانلود وجود دارد", Form2Text());
+        File.Delete(saved);
     });
 
     [Fact]
