@@ -55,15 +55,15 @@ namespace Gem_box
             {
                 string end = new System.IO.StreamReader(responseStream).ReadToEnd();
                 string str2 = end;
-                // The service returns a one-element JSON array; removing the brackets leaves the
-                // lone object so its fields can be read by name.
-                string resultString = str2.Replace("[", "");
+                // The service returns a one-element JSON array; removing its outer brackets leaves
+                // the lone object so its fields can be read by name.
+                string resultString = str2.Trim().TrimStart('[');
                 string str3 = resultString;
-                string str4 = str3.Replace("]", "");
+                string str4 = str3.TrimEnd(']');
 
                 dynamic stuff = JsonConvert.DeserializeObject(str4);
-                // An empty id counts as a failed lookup and shows the message box instead.
-                if ((string)stuff.id != "")
+                // An empty reply or id counts as a failed lookup and shows the message box instead.
+                if (stuff != null && (string)stuff.id != "")
                 {
                     this.bunifuLabel2.Text = (string)stuff.date;
 
@@ -117,7 +117,7 @@ namespace Gem_box
                     
 
                     // The download button is shown only when a file name is present.
-                    if ((string)stuff.file != "")
+                    if (!string.IsNullOrEmpty((string)stuff.file))
                     {
                         dl = (string)stuff.file;
                         bunifuTransition1.ShowSync(bunifuButton3, false);

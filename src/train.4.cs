@@ -57,14 +57,14 @@ namespace Gem_box
                 StreamReader reader = new StreamReader(dataStream);
 
                 string responseFromServer = reader.ReadToEnd();
-                // Removing the brackets turns a one-element JSON array into a single object, so dt
-                // can be read by field name.
-                responseFromServer = responseFromServer.Replace("[", "");
-                responseFromServer = responseFromServer.Replace("]", "");
+                // Removing the outer brackets turns a one-element JSON array into a single object, so
+                // dt can be read by field name.
+                responseFromServer = responseFromServer.Trim().TrimStart('[');
+                responseFromServer = responseFromServer.TrimEnd(']');
                
 
                 dynamic dt = JsonConvert.DeserializeObject(responseFromServer);
-                if ((string)dt.id != "")
+                if (dt != null && (string)dt.id != "")
                 {
                     
                     bunifuLabel2.Text = (string)dt.date;
