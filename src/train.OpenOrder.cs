@@ -61,30 +61,30 @@ namespace Gem_box
                 string str3 = resultString;
                 string str4 = str3.TrimEnd(']');
 
-                dynamic stuff = JsonConvert.DeserializeObject(str4);
+                dynamic order = JsonConvert.DeserializeObject(str4);
                 // An empty reply or id counts as a failed lookup and shows the message box instead.
-                if (stuff != null && (string)stuff.id != "")
+                if (order != null && (string)order.id != "")
                 {
-                    this.bunifuLabel2.Text = (string)stuff.date;
+                    this.bunifuLabel2.Text = (string)order.date;
 
-                    this.bunifuLabel3.Text = "حلقه چه " + (string)stuff.halghe;
-                    bunifuTextBox3.Text = (string)stuff.des;
-                    bunifuTextBox2.Text = (string)stuff.blocktext;
+                    this.bunifuLabel3.Text = "حلقه چه " + (string)order.halghe;
+                    bunifuTextBox3.Text = (string)order.des;
+                    bunifuTextBox2.Text = (string)order.blocktext;
                     // With no halghe value, dhalghe picks the label, and any value other than
                     // "dast" or "aviz" gets the last label.
-                    if ((string)stuff.halghe != null)
+                    if ((string)order.halghe != null)
                     {
-                        this.bunifuLabel3.Text = "حلقه چه " + (string)stuff.halghe;
+                        this.bunifuLabel3.Text = "حلقه چه " + (string)order.halghe;
                     }
                     else
                     {
-                        if((string)stuff.dhalghe == "dast") { 
+                        if((string)order.dhalghe == "dast") { 
                         this.bunifuLabel3.Text = "دستبندی";
                         }
                         else
 
                         {
-                            if ((string)stuff.dhalghe == "aviz")
+                            if ((string)order.dhalghe == "aviz")
                             {
                                 this.bunifuLabel3.Text = "آویزی";
 
@@ -97,18 +97,18 @@ namespace Gem_box
                         }
                         
                     }
-                    itemtemp = selectedItem.Text;
+                    orderId = selectedItem.Text;
                     // Both values come back as strings, so they are compared as text; get_err runs
                     // only for class "1" with block "0".
-                    bool flag = (string)stuff.classs == "1" && (string)stuff.block == "0";
+                    bool flag = (string)order.classs == "1" && (string)order.block == "0";
                     if (flag)
                     {
                         get_err(selectedItem.Text);
                     }
                     // A null lphoto uses the bundled placeholder image.
-                    if ((string)stuff.lphoto != null)
+                    if ((string)order.lphoto != null)
                     {
-                        this.pictureBox1.ImageLocation = "http://orders.example/manager/order/Insert/Images/" + (string)stuff.lphoto;
+                        this.pictureBox1.ImageLocation = "http://orders.example/manager/order/Insert/Images/" + (string)order.lphoto;
                     }   
                     else
                     {
@@ -117,9 +117,9 @@ namespace Gem_box
                     
 
                     // The download button is shown only when a file name is present.
-                    if (!string.IsNullOrEmpty((string)stuff.file))
+                    if (!string.IsNullOrEmpty((string)order.file))
                     {
-                        dl = (string)stuff.file;
+                        fileUrl = (string)order.file;
                         bunifuTransition1.ShowSync(bunifuButton3, false);
                     }
                 }

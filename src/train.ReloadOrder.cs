@@ -12,7 +12,7 @@ namespace Gem_box
     public partial class train : UserControl
     {
         /// <summary>
-        /// Loads the order whose id is in itemtemp and fills the panel from the server's JSON
+        /// Loads the order whose id is in orderId and fills the panel from the server's JSON
         /// reply.
         /// </summary>
         public void get_data()
@@ -37,7 +37,7 @@ namespace Gem_box
             bunifuTextBox7.Text = "";
             bunifuTextBox8.Text = "";
             
-            WebRequest request = WebRequest.Create("http://orders.example/Manger/order/Get/status_order_win.php?id="+itemtemp);
+            WebRequest request = WebRequest.Create("http://orders.example/Manger/order/Get/status_order_win.php?id="+orderId);
             request.Credentials = CredentialCache.DefaultCredentials;
 
             WebResponse response;
@@ -58,35 +58,35 @@ namespace Gem_box
 
                 string responseFromServer = reader.ReadToEnd();
                 // Removing the outer brackets turns a one-element JSON array into a single object, so
-                // dt can be read by field name.
+                // order can be read by field name.
                 responseFromServer = responseFromServer.Trim().TrimStart('[');
                 responseFromServer = responseFromServer.TrimEnd(']');
                
 
-                dynamic dt = JsonConvert.DeserializeObject(responseFromServer);
-                if (dt != null && (string)dt.id != "")
+                dynamic order = JsonConvert.DeserializeObject(responseFromServer);
+                if (order != null && (string)order.id != "")
                 {
                     
-                    bunifuLabel2.Text = (string)dt.date;
-                    bunifuLabel3.Text = "حلقه چه " + (string)dt.halghe;
-                    bunifuTextBox3.Text = (string)dt.des;
-                    bunifuTextBox2.Text = (string)dt.blocktext;
+                    bunifuLabel2.Text = (string)order.date;
+                    bunifuLabel3.Text = "حلقه چه " + (string)order.halghe;
+                    bunifuTextBox3.Text = (string)order.des;
+                    bunifuTextBox2.Text = (string)order.blocktext;
 
                     // A halghe value takes precedence. Otherwise dhalghe picks the label, and any
                     // other value, including a missing one, falls back to the last label.
-                    if ((string)dt.halghe != null)
+                    if ((string)order.halghe != null)
                     {
-                        bunifuLabel3.Text = "حلقه چه " + (string)dt.halghe;
+                        bunifuLabel3.Text = "حلقه چه " + (string)order.halghe;
                     }
                     else
                     {
-                        if((string)dt.dhalghe == "dast")
+                        if((string)order.dhalghe == "dast")
                         {
                             bunifuLabel3.Text = "دستبندی";
                         }
                         else
                         {
-                            if ((string)dt.dhalghe == "aviz")
+                            if ((string)order.dhalghe == "aviz")
                             {
                                 bunifuLabel3.Text = "آویزی";
                             }
@@ -99,9 +99,9 @@ namespace Gem_box
 
 
                     // With no photo name, the bundled placeholder image is shown.
-                    if ((string)dt.lphoto != null)
+                    if ((string)order.lphoto != null)
                     {
-                        pictureBox1.ImageLocation = "http://orders.example/Manger/order/Insert/Images/"+(string)dt.lphoto;
+                        pictureBox1.ImageLocation = "http://orders.example/Manger/order/Insert/Images/"+(string)order.lphoto;
                     }
                     else
                     {
@@ -111,9 +111,9 @@ namespace Gem_box
 
                     // The check compares strings, so only the exact values "1" and "0" call
                     // get_err.
-                    if((string)dt.classs == "1" && (string)dt.block == "0")
+                    if((string)order.classs == "1" && (string)order.block == "0")
                     {
-                        get_err(itemtemp);
+                        get_err(orderId);
                     }
                 }
                 else

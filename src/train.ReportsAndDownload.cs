@@ -9,9 +9,9 @@ namespace Gem_box
 
     public partial class train : UserControl
     {
-        public void get_err(string ide)
+        public void get_err(string id)
         {
-            WebRequest request = WebRequest.Create("http://orders.example/manager/order/Get/get_error.php?id=" + ide);
+            WebRequest request = WebRequest.Create("http://orders.example/manager/order/Get/get_error.php?id=" + id);
             request.Credentials = CredentialCache.DefaultCredentials;
             // GetResponse throws WebException on an error status, so a failed request never
             // reaches the parsing below.
@@ -30,8 +30,8 @@ namespace Gem_box
             {
                 StreamReader reader = new StreamReader(dataStream);
                 string responseFromServer = reader.ReadToEnd();
-                dynamic dt = JsonConvert.DeserializeObject(responseFromServer);
-                foreach (var item in dt)
+                dynamic reports = JsonConvert.DeserializeObject(responseFromServer);
+                foreach (var report in reports)
                 {
 
                     // Reports are placed only while bunifuTextBox2 is empty. Otherwise the loop
@@ -45,32 +45,32 @@ namespace Gem_box
                         {
                             // A JSON null or a missing des casts to a null string, so that box
                             // stays disabled and empty.
-                            if ((string)item.des != null)
+                            if ((string)report.des != null)
                             {
 
                                 bunifuTextBox4.Enabled = true;
-                                bunifuTextBox4.Text = (string)item.des;
+                                bunifuTextBox4.Text = (string)report.des;
                             }
-                            if ((string)item.supdes != null)
+                            if ((string)report.supdes != null)
                             {
 
                                 bunifuTextBox5.Enabled = true;
-                                bunifuTextBox5.Text = (string)item.supdes;
+                                bunifuTextBox5.Text = (string)report.supdes;
                             }
                         }
                         else
                         {
-                            if ((string)item.des != null)
+                            if ((string)report.des != null)
                             {
 
                                 bunifuTextBox6.Enabled = true;
-                                bunifuTextBox6.Text = (string)item.des;
+                                bunifuTextBox6.Text = (string)report.des;
                             }
-                            if ((string)item.supdes != null)
+                            if ((string)report.supdes != null)
                             {
 
                                 bunifuTextBox7.Enabled = true;
-                                bunifuTextBox7.Text = (string)item.supdes;
+                                bunifuTextBox7.Text = (string)report.supdes;
                             }
                         }
 
@@ -110,7 +110,7 @@ namespace Gem_box
 
         private void bunifuDatepicker1_onValueChanged(object sender, EventArgs e)
         {
-            temp = "1";
+            dateFilter = "1";
             bunifuImageButton1.Visible = true;
             // 150 days is about five months. This only warns and leaves the chosen date in place.
             if (bunifuDatepicker1.Value < DateTime.Today.AddDays(-150))
@@ -142,22 +142,22 @@ namespace Gem_box
 
         private void bunifuButton3_Click(object sender, EventArgs e)
         {
-            // Compares the third dot-separated piece of dl exactly, case included, so "jpg" or any
+            // Compares the third dot-separated piece of fileUrl exactly, case included, so "jpg" or any
             // other value takes the zip branch below.
-            if (dl.Split(".".ToCharArray())[2] == "JPG")
+            if (fileUrl.Split(".".ToCharArray())[2] == "JPG")
             {
                 try
                 {
                     SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                     saveFileDialog1.Filter = "JPG|*.jpg";
-                    saveFileDialog1.FileName = itemtemp;
+                    saveFileDialog1.FileName = orderId;
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         bunifuProgressBar1.Value = 0;
                         var client = new WebClient();
-                        var uri = new Uri(dl, UriKind.Absolute);
+                        var uri = new Uri(fileUrl, UriKind.Absolute);
                         // here we register to progress changed
-                        client.DownloadProgressChanged += Progresss;
+                        client.DownloadProgressChanged += Progress;
                         // a failed download is reported here, not by the catch below
                         client.DownloadFileCompleted += Downloaded;
                         // and we kick of the async download
@@ -177,14 +177,14 @@ namespace Gem_box
                 {
                     SaveFileDialog saveFileDialog1 = new SaveFileDialog();
                     saveFileDialog1.Filter = "Zip|*.zip";
-                    saveFileDialog1.FileName = itemtemp;
+                    saveFileDialog1.FileName = orderId;
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         bunifuProgressBar1.Value = 0;
                         var client = new WebClient();
-                        var uri = new Uri(dl, UriKind.Absolute);
+                        var uri = new Uri(fileUrl, UriKind.Absolute);
                         // here we register to progress changed
-                        client.DownloadProgressChanged += Progresss;
+                        client.DownloadProgressChanged += Progress;
                         // a failed download is reported here, not by the catch below
                         client.DownloadFileCompleted += Downloaded;
                         // and we kick of the async download
@@ -200,7 +200,7 @@ namespace Gem_box
 
 
         }
-        private void Progresss(object sender, DownloadProgressChangedEventArgs e)
+        private void Progress(object sender, DownloadProgressChangedEventArgs e)
         {
             // ProgressPercentage runs 0 to 100. For example, 512 KB of a 2 MB file gives 25.
             bunifuProgressBar1.Value = e.ProgressPercentage;
@@ -218,7 +218,7 @@ namespace Gem_box
         {
             // The report text is escaped so spaces, ampersands and non-Latin letters arrive
             // intact. A null Text is sent as empty.
-            WebRequest request = WebRequest.Create("http://www.orders.example/manager/order/Error/send_error_win.php?id="+itemtemp+"&error=" + Uri.EscapeDataString(bunifuTextBox8.Text ?? "") );
+            WebRequest request = WebRequest.Create("http://www.orders.example/manager/order/Error/send_error_win.php?id="+orderId+"&error=" + Uri.EscapeDataString(bunifuTextBox8.Text ?? "") );
             // If required by the server, set the credentials.
             request.Credentials = CredentialCache.DefaultCredentials;
             // Get the response.
@@ -239,11 +239,11 @@ namespace Gem_box
                 StreamReader reader = new StreamReader(dataStream);
                 string responseFromServer = reader.ReadToEnd();
                 // Stripping the brackets turns a one-element array reply into a single object, so
-                // that dt.code can be read.
+                // that reply.code can be read.
                 responseFromServer = responseFromServer.Replace("[", "");
                 responseFromServer = responseFromServer.Replace("]", "");
-                dynamic dt = JsonConvert.DeserializeObject(responseFromServer);
-                if ((string)dt.code == "true")
+                dynamic reply = JsonConvert.DeserializeObject(responseFromServer);
+                if ((string)reply.code == "true")
                 {
                     Form2 form = new Form2("ثبت خرابی انجام شد طرح روی همین فایل جایگذین خواهد شد");
                     form.Show();
@@ -262,11 +262,11 @@ namespace Gem_box
 
         private void bunifuImageButton1_Click(object sender, EventArgs e)
         {
-            // The value is set before temp is reset, because changing it can raise onValueChanged,
-            // which sets temp to "1". Assigning "0" afterwards keeps the reset.
+            // The value is set before dateFilter is reset, because changing it can raise onValueChanged,
+            // which sets dateFilter to "1". Assigning "0" afterwards keeps the reset.
             bunifuDatepicker1.Value = DateTime.Now;
             bunifuTextBox1.Text = "";
-            temp = "0";
+            dateFilter = "0";
             bunifuCheckbox1.Checked = true;
             bunifuCheckbox2.Checked = true;
 

@@ -18,69 +18,69 @@ namespace Gem_box
                 listView1.Items.Clear();
                 // Reset so a URL from an earlier click is never reused when no branch matches this
                 // time.
-                add = null;
-                // Query is picked from four inputs: text box empty or not, temp equal to "1" or
+                searchUrl = null;
+                // Query is picked from four inputs: text box empty or not, dateFilter equal to "1" or
                 // not, and the two check boxes. Both boxes checked adds no type parameter,
                 // checkbox1 alone adds "&corel=1", and checkbox2 alone adds "&pen=1". For example,
-                // text "42" with only checkbox2 checked and temp not "1" gives "...&id=42&pen=1".
-                if (this.bunifuTextBox1.Text == "" && temp != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
+                // text "42" with only checkbox2 checked and dateFilter not "1" gives "...&id=42&pen=1".
+                if (this.bunifuTextBox1.Text == "" && dateFilter != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid;
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid;
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&corel=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&corel=1";
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text;
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text;
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp != "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter != "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&pen=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&pen=1";
                 }
-                else if (this.bunifuTextBox1.Text == "" && temp != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
+                else if (this.bunifuTextBox1.Text == "" && dateFilter != "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&corel=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&corel=1";
                 }
-                else if (this.bunifuTextBox1.Text == "" && temp != "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text == "" && dateFilter != "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&pen=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&pen=1";
                 }
-                else if (this.bunifuTextBox1.Text == "" && temp == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text == "" && dateFilter == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
                 {
                     // Value.Date with "yyyy-MM-dd" sends the day only, so the time part of the
                     // picker never reaches the query.
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd");
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd");
                 }
-                else if (this.bunifuTextBox1.Text == "" && temp == "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text == "" && dateFilter == "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&pen=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&pen=1";
                 }
-                else if (this.bunifuTextBox1.Text == "" && temp == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
+                else if (this.bunifuTextBox1.Text == "" && dateFilter == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&corel=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&corel=1";
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd");
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd");
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp == "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter == "1" && bunifuCheckbox1.Checked == false && bunifuCheckbox2.Checked)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&pen=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&pen=1";
                 }
-                else if (this.bunifuTextBox1.Text != "" && temp == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
+                else if (this.bunifuTextBox1.Text != "" && dateFilter == "1" && bunifuCheckbox1.Checked && bunifuCheckbox2.Checked == false)
                 {
-                    add = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&corel=1";
+                    searchUrl = "http://shop.example/manager/order/Get/Get_order_win.php?clientid=" + Form1.clientid + "&id=" + this.bunifuTextBox1.Text + "&date=" + this.bunifuDatepicker1.Value.Date.ToString("yyyy-MM-dd") + "&corel=1";
                 }
-                // With neither check box ticked no branch matches and add stays null, so no
+                // With neither check box ticked no branch matches and searchUrl stays null, so no
                 // request is sent and the list is left empty.
-                if (add != null)
+                if (searchUrl != null)
                 {
                     // Without this flag the tooltips set on each item below are not displayed.
                     listView1.ShowItemToolTips = true;
                     listView1.Clear();
-                    WebRequest req = WebRequest.Create(add);
+                    WebRequest req = WebRequest.Create(searchUrl);
                     req.Credentials = CredentialCache.DefaultCredentials;
                     WebResponse resp;
                     try

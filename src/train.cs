@@ -16,10 +16,10 @@ namespace Gem_box
         {
             InitializeComponent();
         }
-        string temp = "0";
-        string itemtemp = "";
-        string dl = "";
-        private string add;
+        string dateFilter = "0";
+        string orderId = "";
+        string fileUrl = "";
+        private string searchUrl;
 
         private BunifuTextBox bunifuTextBox1;
         private BunifuDatepicker bunifuDatepicker1;
@@ -115,7 +115,7 @@ namespace Gem_box
             }
 
             bunifuDatepicker1.Value = DateTime.Now;
-            temp = "1";
+            dateFilter = "1";
 
             bunifuTextBox1.Text = "";
 
