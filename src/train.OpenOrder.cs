@@ -23,7 +23,7 @@ namespace Gem_box
             bunifuTextBox5.Enabled = false;
             bunifuTextBox6.Enabled = false;
             bunifuTextBox7.Enabled = false;
-            pictureBox1.Image = (System.Drawing.Image)null;
+            pictureBox1.Image = null;
             this.bunifuTextBox2.Text = "";
             this.bunifuTextBox3.Text = "";
             this.bunifuLabel3.Text = "";
@@ -53,15 +53,12 @@ namespace Gem_box
             Console.WriteLine(((System.Net.HttpWebResponse)response).StatusDescription);
             using (System.IO.Stream responseStream = response.GetResponseStream())
             {
-                string end = new System.IO.StreamReader(responseStream).ReadToEnd();
-                string str2 = end;
+                string responseFromServer = new System.IO.StreamReader(responseStream).ReadToEnd();
                 // The service returns a one-element JSON array; removing its outer brackets leaves
                 // the lone object so its fields can be read by name.
-                string resultString = str2.Trim().TrimStart('[');
-                string str3 = resultString;
-                string str4 = str3.TrimEnd(']');
+                responseFromServer = responseFromServer.Trim().TrimStart('[').TrimEnd(']');
 
-                dynamic order = JsonConvert.DeserializeObject(str4);
+                dynamic order = JsonConvert.DeserializeObject(responseFromServer);
                 // An empty reply or id counts as a failed lookup and shows the message box instead.
                 if (order != null && (string)order.id != "")
                 {
@@ -100,8 +97,7 @@ namespace Gem_box
                     orderId = selectedItem.Text;
                     // Both values come back as strings, so they are compared as text; get_err runs
                     // only for class "1" with block "0".
-                    bool flag = (string)order.classs == "1" && (string)order.block == "0";
-                    if (flag)
+                    if ((string)order.classs == "1" && (string)order.block == "0")
                     {
                         get_err(selectedItem.Text);
                     }
@@ -112,7 +108,7 @@ namespace Gem_box
                     }   
                     else
                     {
-                        this.pictureBox1.Image = (System.Drawing.Image)Gem_box.Properties.Resources.img;
+                        this.pictureBox1.Image = Gem_box.Properties.Resources.img;
                     }
                     
 

@@ -144,7 +144,7 @@ namespace Gem_box
         {
             // Compares the third dot-separated piece of fileUrl exactly, case included, so "jpg" or any
             // other value takes the zip branch below.
-            if (fileUrl.Split(".".ToCharArray())[2] == "JPG")
+            if (fileUrl.Split('.')[2] == "JPG")
             {
                 try
                 {

@@ -132,8 +132,7 @@ namespace Gem_box
                                         }
                                         // Add appends at the end, so the last item is the one just
                                         // added and gets the order's date as its tooltip.
-                                        ListViewItem a = listView1.Items[listView1.Items.Count - 1];
-                                        a.ToolTipText = (string)order.date;
+                                        listView1.Items[listView1.Items.Count - 1].ToolTipText = (string)order.date;
                                     }
                                     else
                                     {
@@ -145,8 +144,7 @@ namespace Gem_box
                                         {
                                             listView1.Items.Add((string)order.id, "coreloff.png");
                                         }
-                                        ListViewItem a = listView1.Items[listView1.Items.Count - 1];
-                                        a.ToolTipText = (string)order.date;
+                                        listView1.Items[listView1.Items.Count - 1].ToolTipText = (string)order.date;
                                     }
 
                                 }
@@ -160,8 +158,7 @@ namespace Gem_box
                                     {
                                         listView1.Items.Add((string)order.id, "corel.png");
                                     }
-                                    ListViewItem b = listView1.Items[listView1.Items.Count - 1];
-                                    b.ToolTipText = (string)order.date;
+                                    listView1.Items[listView1.Items.Count - 1].ToolTipText = (string)order.date;
                                 }
 
                             }
