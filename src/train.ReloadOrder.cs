@@ -59,8 +59,7 @@ namespace Gem_box
                 string responseFromServer = reader.ReadToEnd();
                 // Removing the outer brackets turns a one-element JSON array into a single object, so
                 // order can be read by field name.
-                responseFromServer = responseFromServer.Trim().TrimStart('[');
-                responseFromServer = responseFromServer.TrimEnd(']');
+                responseFromServer = responseFromServer.Trim().TrimStart('[').TrimEnd(']');
                
 
                 dynamic order = JsonConvert.DeserializeObject(responseFromServer);
